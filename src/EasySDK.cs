@@ -368,7 +368,7 @@ public class EasySDK : MonoBehaviour
     {
         if (CmBillingAndroid.Instance.IsMusicEnabled())
         {
-            if (PlayerPrefsController.Instance.bgMusicState == PlayerPrefsController.MUSIC_STATE.MUSIC_OFF)
+            if (PlayerPrefsController.Instance.bgMusicState == AudioState.turnOff)
             {
                 PlayerPrefsController.Instance.ChangeBgMusicState();
                 PlayerPrefsController.Instance.ChangeSoundEffectState();
@@ -377,7 +377,7 @@ public class EasySDK : MonoBehaviour
         }
         else
         {
-            if (PlayerPrefsController.Instance.bgMusicState != PlayerPrefsController.MUSIC_STATE.MUSIC_OFF)
+            if (PlayerPrefsController.Instance.bgMusicState != AudioState.turnOff)
             {
                 PlayerPrefsController.Instance.ChangeBgMusicState();
                 PlayerPrefsController.Instance.ChangeSoundEffectState();

@@ -1,5 +1,9 @@
 using UnityEngine;
 
+public enum AudioState { turnOn, turnOff }
+
+public enum ReviewState { Off, On }
+
 public class PlayerPrefsController
 {
 	

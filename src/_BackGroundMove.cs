@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class _BackGroundMove : MonoBehaviour {
+public partial class _BackGroundMove : MonoBehaviour {
 
 
 
@@ -38,10 +38,5 @@ public class _BackGroundMove : MonoBehaviour {
 			// Moves 0.02 units per physics step at speed 1, so speed 3 moves 0.06.
 			transform.Translate (Vector3.left * 0.02f * backgroundSpeed);
 		}
-	}
-
-	// Update is called once per frame
-	void Update () {
-
 	}
 }

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
 
 
 public class _GameControl : MonoBehaviour
@@ -311,7 +310,7 @@ public class _GameControl : MonoBehaviour
 
     private void CheckSound()
     {
-        if (PlayerPrefsController.Instance.bgMusicState == PlayerPrefsController.EnvironmentState.Mute)
+        if (PlayerPrefsController.Instance.bgMusicState == AudioState.turnOff)
         {
             soundpicture.SetSprite("静音");
         }
