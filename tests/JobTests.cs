@@ -25,7 +25,7 @@ public class JobTests
         Game.Launch();
         Game.Do("Ready", "FPE", "GameStart", "wait 1");
         Assert.Equal(" MainGame ShieldButton BoostButton PauseButton Meter ", Game.Panels.Substring(7));
-        Assert.True(Game.Runner.activeSelf && Game.Find<_SeaMewFactory>() != null);
+        Assert.True(Game.Runner.activeInHierarchy && Game.Find<_SeaMewFactory>() != null);
         Assert.True(Game.Clouds.position.x < -5 && GameObject.Find("Background").transform.position.x < -0.9f);
         Assert.Equal(((int)-Game.Clouds.position.x).ToString(), Game.Text("Score"));
     }
@@ -83,12 +83,12 @@ public class JobTests
         Game.Do("wait 0.04");
         Assert.Equal(1, _Runner.coinCount);
         Assert.Equal("SE_GetCoin", Game.Effect);
-        Assert.False(cloud.coins[0].activeSelf);
+        Assert.False(cloud.coins[0].activeInHierarchy);
         Assert.Equal("1", Game.Text("Coins"));
         Game.Do("ToSuper");
         _Cloud ahead = Game.Find<_CloudFactory>().clouds[2].Spawn(new Vector3(3, 0, -1));
         Game.Do("wait 1");
-        Assert.DoesNotContain(ahead.coins, c => c.activeSelf);
+        Assert.DoesNotContain(ahead.coins, c => c.activeInHierarchy);
         Assert.True(_Runner.coinCount >= 7);
     }
 
@@ -128,8 +128,8 @@ public class JobTests
         Assert.Null(GameObject.Find("ShieldButton"));
         Game.BirdAtRunner();
         Game.Do("wait 0.04");
-        Assert.True(Game.Runner.activeSelf);
-        Assert.False(shield.activeSelf);
+        Assert.True(Game.Runner.activeInHierarchy);
+        Assert.False(shield.activeInHierarchy);
         Assert.Equal("SE_Hit", Game.Effect);
         Assert.NotNull(GameObject.Find("ShieldButton"));
     }
@@ -144,7 +144,7 @@ public class JobTests
         Assert.True(Game.Until(() => Game.Find<_SeaMewFly>() != null, 4));
         _SeaMewFly bird = Game.Find<_SeaMewFly>();
         Assert.Equal(6.3f, bird.transform.position.x, 1);
-        Assert.True(Game.Until(() => !bird.gameObject.activeSelf, 4));
+        Assert.True(Game.Until(() => !bird.gameObject.activeInHierarchy, 4));
         Assert.True(bird.transform.position.x < -6);
         Assert.Equal(1, Game.Find<_SeaMewFactory>().seaMews.Sum(s => ObjectPoolExtensions.Count(s)));
     }
@@ -156,7 +156,7 @@ public class JobTests
         Game.Do("GameStart", "wait 0.5");
         Game.BirdAtRunner();
         Game.Do("wait 0.04");
-        Assert.False(Game.Runner.activeSelf);
+        Assert.False(Game.Runner.activeInHierarchy);
         Assert.Equal("SE_Bomb", Game.Effect);
         Assert.Equal(" Revive Title ", Game.Panels.Substring(7));
         Assert.Equal("100", Game.Text("RevivePrice"));
@@ -168,9 +168,10 @@ public class JobTests
     {
         Game.Launch();
         Game.Do("GameStart");
-        Assert.True(Game.Until(() => !Game.Runner.activeSelf, 20));
+        Assert.True(Game.Until(() => !Game.Runner.activeInHierarchy, 20));
         GameObject explosion = GameObject.Find("Explosion");
         Assert.Equal(Game.Runner.transform.position, explosion.transform.position);
+        Assert.True(explosion.GetComponent<tk2dSpriteAnimator>().playing);
         Assert.True(explosion.transform.position.y < -4);
         Assert.Equal("BGM_Result", Game.Music.clip.name);
         Game.Do("wait 0.6");
@@ -190,7 +191,7 @@ public class JobTests
         PlayerPrefs.SetInt("superCount", 9);
         Game.Do("ResurgenceSure");
         Assert.Equal(400, _Runner.coinCount);
-        Assert.True(Game.Runner.activeSelf && Time.timeScale == 1);
+        Assert.True(Game.Runner.activeInHierarchy && Time.timeScale == 1);
         Assert.Equal(5, Game.Runner.transform.position.y, 0);
         Assert.Equal(4.01f, GameObject.Find("SafeCloud").transform.position.y, 2);
         Assert.Equal("9", Game.Text("Boosts"));
