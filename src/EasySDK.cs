@@ -137,6 +137,15 @@ public class EasySDK : MonoBehaviour
         }
         else if (instance != this) // 防止存在多个EasySDK单例对象
         {
+            // The surviving instance takes this scene's panels and texts: its own went with the
+            // last scene.
+            instance.Activation = Activation;
+            instance.superCountText = superCountText;
+            instance.safeCountText = safeCountText;
+            instance.coinPrint = coinPrint;
+            instance.page1 = page1;
+            instance.page2 = page2;
+            instance.firstPay = firstPay;
             Destroy(gameObject);
             return;
 

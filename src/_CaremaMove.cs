@@ -9,7 +9,9 @@ public class _CaremaMove : MonoBehaviour {
 	public static int isActivated;
 
 	void Start () {
-		if(!_GameControl.isRestart)
+		// The saved play time is read once; every later scene load (restart, back to title, reload)
+		// keeps the running static, so returning to the title does not wind the trial back.
+		if(gametime == 0)
 		{
 			isActivated = PlayerPrefs.GetInt("IsActivated",0);
 			gametime = PlayerPrefs.GetFloat("GameTime");

@@ -324,10 +324,10 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_After300SecondsOfPlayTheTrialLocksUntilActivated()
+    public void Job19_After300SecondsOfPlayInAllTheTrialLocksUntilActivated()
     {
         Game.Launch();
-        Game.Do("wait 299.9");
+        Game.Do("wait 150", "GetBack", "wait 149.9");
         Assert.Equal(1, Time.timeScale);
         Game.Do("wait 0.2", "Resum", "ToActivated");
         Assert.Contains("DoBilling(True, True, 001", Game.Phone.ToString());

@@ -113,6 +113,15 @@ public class RuleTests
     }
 
     [Fact]
+    public void AfterARestartAPaidFirstPackClosesTheNewOffer()
+    {
+        Game.Launch();
+        CmBillingAndroid.Instance.answersPaid = true;
+        Game.Do("Restart", "FPQ");
+        Assert.DoesNotContain(" FirstPay ", Game.Panels);
+    }
+
+    [Fact]
     public void APaidActivationLiftsTheTrialLock()
     {
         Game.Launch();
