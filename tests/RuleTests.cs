@@ -186,7 +186,7 @@ public class RuleTests
         Game.Launch();
         _Cloud[] clouds = Game.Find<_CloudFactory>().clouds;
         Assert.Equal(new[] { 3, 5, 6, 3, 5, 6 }, clouds.Select(c => c.Spawn(new Vector3(0, -20, -1)).coins.Count(coin => coin.activeInHierarchy)));
-        Assert.False(Object.FindObjectsOfType(typeof(_Cloud)).Take(3).Any(c => ((_Cloud)c).star.activeInHierarchy));
+        Assert.DoesNotContain(Object.FindObjectsOfType(typeof(_Cloud)).Take(3), c => ((_Cloud)c).star.activeInHierarchy);
         int stars = 0;
         for (int i = 0; i < 300; i++)
         {
