@@ -159,9 +159,9 @@ public class EasySDK : MonoBehaviour
         SocialSdkController.InitSocial(umengAppKey, shareTitle, shareContent, shareUrl, useWeixin);
     }
 
-    void OnApplicationPause()
+    void OnApplicationPause(bool pauseStatus)
     {
-        if (isPause)
+        if (pauseStatus)
         {
             UmengController.onPause();
         }else
@@ -169,7 +169,7 @@ public class EasySDK : MonoBehaviour
             UmengController.onResume(umengAppKey, UmengController.channel);
         }
 
-        isPause = !isPause;
+        isPause = pauseStatus;
     }
 
     void OnApplicationQuit()

@@ -58,8 +58,8 @@ public class EffectMusicController : MonoBehaviour
 		{
 			audioSrc = gameObject.AddComponent<AudioSource>();
 			audioSrc.playOnAwake = false;
-			CheckSoundEffectState();
 		}
+		CheckSoundEffectState();
 	}
 	
 	public void Play(AudioClip clip)

@@ -24,8 +24,9 @@ public class SDKUtil
         if (shareimg != null)
         {
             string pngPath = Application.dataPath + "/Plugins/Android/res/drawable-ldpi/shareimg.jpg";
+            byte[] pngData = shareimg.EncodeToPNG();
             BinaryWriter binWriter = new BinaryWriter(new FileStream(pngPath, FileMode.Create));
-            binWriter.Write(shareimg.EncodeToPNG());
+            binWriter.Write(pngData);
             binWriter.Flush();
             binWriter.Close();
             Debug.Log("commit succuss");

@@ -18,9 +18,9 @@ public class _SeaMewFly : MonoBehaviour {
 		transform.parent = clouds.transform;
 
 		if (isFast) {
-			FlySpeed = 3;
+			FlySpeed = 6;
 		}else{
-			FlySpeed = 1;
+			FlySpeed = 4;
 		}
 	}
 

@@ -144,9 +144,21 @@ public class JobTests
         Assert.True(Game.Until(() => Game.Find<_SeaMewFly>() != null, 4));
         _SeaMewFly bird = Game.Find<_SeaMewFly>();
         Assert.Equal(6.3f, bird.transform.position.x, 1);
+        float first = BirdStep(bird);
         Assert.True(Game.Until(() => !bird.gameObject.activeInHierarchy, 4));
         Assert.True(bird.transform.position.x < -6);
-        Assert.Equal(1, Game.Find<_SeaMewFactory>().seaMews.Sum(s => ObjectPoolExtensions.Count(s)));
+        _SeaMewFly[] kinds = Game.Find<_SeaMewFactory>().seaMews;
+        Assert.Equal(1, kinds.Sum(s => ObjectPoolExtensions.Count(s)));
+        // A bird taken again from the pool flies as fast as a new one.
+        Assert.Same(bird, kinds.First(s => ObjectPoolExtensions.Count(s) == 1).Spawn(new Vector3(6.3f, 0, -1)));
+        Assert.Equal(first, BirdStep(bird), 3);
+    }
+
+    static float BirdStep(_SeaMewFly bird)
+    {
+        float x = bird.transform.localPosition.x;
+        Game.Do("wait 0.02");
+        return x - bird.transform.localPosition.x;
     }
 
     [Fact]
