@@ -231,7 +231,7 @@ public class EasySDK : MonoBehaviour
 
     public void SSWSdkConfig(string orientationStr)  //AutoRotation Landscape  MoreLandscape Portrait
     {
-        SDKUtil.AndriodConfig(shareimg, umengAppKey, weixinAppId, weixinAppSecret, qqAppId, qqAppSecret, orientationStr);
+        SDKUtil.AndroidConfig(shareimg, umengAppKey, weixinAppId, weixinAppSecret, qqAppId, qqAppSecret, orientationStr);
         SDKUtil.IOSConfig(umengAppKey, weixinAppId, weixinAppSecret, qqAppId, qqAppSecret, shareTitle, shareUrl, adsMogoKey);
     }
 

@@ -14,12 +14,12 @@ public class SDKUtil
     /// <param name="qqAppId"></param>
     /// <param name="qqAppSecret"></param>
     /// <param name="orientationStr"></param>
-    public static void AndriodConfig(Texture2D shareimg, string umengAppKey, string weixinAppId, string weixinAppSecret,
+    public static void AndroidConfig(Texture2D shareimg, string umengAppKey, string weixinAppId, string weixinAppSecret,
         string qqAppId, string qqAppSecret, string orientationStr)
     {
         string manifestPath = Application.dataPath + "/Plugins/Android/AndroidManifest.xml";
         saveFile(manifestPath,
-            readAndriodFile(manifestPath, umengAppKey, weixinAppId, weixinAppSecret, qqAppId, qqAppSecret,
+            readAndroidFile(manifestPath, umengAppKey, weixinAppId, weixinAppSecret, qqAppId, qqAppSecret,
                 orientationStr));
         if (shareimg != null)
         {
@@ -57,7 +57,7 @@ public class SDKUtil
                 shareUrl, adsMogoKey));
     }
 
-    public static string readAndriodFile(string path, string umengAppKey, string weixinAppId, string weixinAppSecret,
+    public static string readAndroidFile(string path, string umengAppKey, string weixinAppId, string weixinAppSecret,
         string qqAppId, string qqAppSecret, string orientationStr)
     {
         StreamReader streamReader = File.OpenText(path);

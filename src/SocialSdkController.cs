@@ -16,6 +16,6 @@ public class SocialSdkController
     {
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        jo.Call("openShare", (shareContent));
+        jo.Call("openShare", shareContent);
     }
 }

@@ -10,10 +10,10 @@ public class _EndControl : MonoBehaviour {
 	
     void OnEnable()
 	{
-	    StartCoroutine(GG());
+	    StartCoroutine(HideLater());
 	}
 
-	IEnumerator GG()
+	IEnumerator HideLater()
 	{
 	    yield return new WaitForSeconds(0.5f);
 	    gameObject.SetActive(false);

@@ -62,7 +62,7 @@ public class _Runner : MonoBehaviour
         {
             safe.SetActive(true);
             safeButton.SetActive(false);
-            safeButtonPicture.color = new Color(0.5f, 0.5f, 0.5f); ;
+            safeButtonPicture.color = new Color(0.5f, 0.5f, 0.5f);
             isSafe = true;
             safeCount--;
             safeCountText.text = safeCount.ToString();
@@ -189,7 +189,7 @@ public class _Runner : MonoBehaviour
                     safeButton.SetActive(true);
                     safeButtonPicture.color = new Color(1,1,1);
                     birdFirst = false;
-                    StartCoroutine(BridFirstChange());
+                    StartCoroutine(BirdFirstChange());
                 }
                 else if (!isSafe)
                 {
@@ -239,7 +239,7 @@ public class _Runner : MonoBehaviour
         }
     }
 
-    private IEnumerator BridFirstChange()
+    private IEnumerator BirdFirstChange()
     {
         yield return new WaitForSeconds(0.5f);
         birdFirst = true;
@@ -298,8 +298,8 @@ public class _Runner : MonoBehaviour
 
     private void OnUpdateTween(float value)
     {
-        tk2dBaseSprite baseBaseSprite = GetComponent<tk2dBaseSprite>();
-        baseBaseSprite.color = new Color(baseBaseSprite.color.r,baseBaseSprite.color.g, baseBaseSprite.color.b, value);
+        tk2dBaseSprite sprite = GetComponent<tk2dBaseSprite>();
+        sprite.color = new Color(sprite.color.r,sprite.color.g, sprite.color.b, value);
     }
 
     private void OnTriggerExit2D(Collider2D other)

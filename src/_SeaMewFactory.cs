@@ -11,10 +11,10 @@ public class _SeaMewFactory : MonoBehaviour {
 	    seaMews[0].CreatePool();
 	    seaMews[1].CreatePool();
 
-		StartCoroutine("Creat");
+		StartCoroutine("Create");
 	}
 
-	IEnumerator Creat(){
+	IEnumerator Create(){
 		while(true){
 			yield return new WaitForSeconds(Random.Range(3,7));
 			switch (Random.Range(0,3)) {
