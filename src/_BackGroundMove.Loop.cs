@@ -5,8 +5,7 @@ public partial class _BackGroundMove : MonoBehaviour
     public Transform originPosition;
 
     /// <summary>
-    /// Scrolls the background left and snaps it back to originPosition once it passes x -30.58, so the
-    /// strip loops.
+    /// Snaps the background back to originPosition once it passes x -30.58, so the strip loops.
     /// </summary>
     private void Update()
     {
