@@ -4,11 +4,11 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test for each job of shared/JOBS.md, through the level the start builds.</summary>
-public class JobTests
+/// <summary>One test for each thing the game does, through the level the start builds.</summary>
+public class FeatureTests
 {
     [Fact]
-    public void Job01_ReadyLeavesTheTitleForTheGameScreenAndTheFirstPayOffer()
+    public void ReadyLeavesTheTitleForTheGameScreenAndTheFirstPayOffer()
     {
         Game.Launch();
         Assert.Equal(" Title ", Game.Panels.Substring(7));
@@ -20,7 +20,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_GameStartSetsTheRunGoing()
+    public void GameStartSetsTheRunGoing()
     {
         Game.Launch();
         Game.Do("Ready", "FPE", "GameStart", "wait 1");
@@ -31,7 +31,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_TapsAndKeysJumpAtMostFourTimesAndALandingResetsThem()
+    public void TapsAndKeysJumpAtMostFourTimesAndALandingResetsThem()
     {
         Game.Launch();
         Game.Do("GameStart", "wait 0.5");
@@ -57,7 +57,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_CloudsComeFromThePoolAndGoBackAtTheRecycleTrigger()
+    public void CloudsComeFromThePoolAndGoBackAtTheRecycleTrigger()
     {
         Game.Launch();
         Game.Do("GameStart");
@@ -75,7 +75,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_ACoinCountsOnceAndCoinsFlyInDuringABoost()
+    public void ACoinCountsOnceAndCoinsFlyInDuringABoost()
     {
         Game.Launch();
         Game.Do("GameStart", "wait 0.5");
@@ -93,7 +93,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_ABoostRisesHoldsBlinksAndLandsOnSafeCloud2()
+    public void ABoostRisesHoldsBlinksAndLandsOnSafeCloud2()
     {
         Game.Launch();
         Game.Do("GameStart", "wait 0.5", "ToSuper");
@@ -116,7 +116,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_AShieldTakesTheNextBirdHit()
+    public void AShieldTakesTheNextBirdHit()
     {
         Game.Launch();
         Game.Do("GameStart", "wait 0.5", "ToSafe");
@@ -135,7 +135,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_BirdsFlyInEveryFewSecondsAndAreRecycledPastTheLeft()
+    public void BirdsFlyInEveryFewSecondsAndAreRecycledPastTheLeft()
     {
         Game.Launch();
         Game.Do("GameStart", "wait 0.5");
@@ -162,7 +162,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_ABirdHitOffersARevivalWhenTheCoinsAreThere()
+    public void ABirdHitOffersARevivalWhenTheCoinsAreThere()
     {
         Game.Launch(("Coin", 500));
         Game.Do("GameStart", "wait 0.5");
@@ -176,7 +176,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_AFallWithTooFewCoinsEndsTheRun()
+    public void AFallWithTooFewCoinsEndsTheRun()
     {
         Game.Launch();
         Game.Do("GameStart");
@@ -194,7 +194,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_ARevivalCostsItsPriceAndDoublesTheNextAndDecliningEnds()
+    public void ARevivalCostsItsPriceAndDoublesTheNextAndDecliningEnds()
     {
         Game.Launch(("Coin", 500));
         Game.Do("GameStart", "wait 0.5");
@@ -218,7 +218,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_TheRunTakesItsPlaceInTheTopThree()
+    public void TheRunTakesItsPlaceInTheTopThree()
     {
         Game.Launch(("Best Score1", 50), ("Best Score2", 30), ("Best Score3", 10));
         _Runner.coinCount = 7;
@@ -231,7 +231,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_RestartGoesStraightToTheGameAndGetBackToTheTitle()
+    public void RestartGoesStraightToTheGameAndGetBackToTheTitle()
     {
         Game.Launch();
         Game.EndRunAt(5);
@@ -245,7 +245,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_PauseFreezesTheGameAndIgnoresInput()
+    public void PauseFreezesTheGameAndIgnoresInput()
     {
         Game.Launch();
         Game.Do("GameStart", "wait 0.5", "Pause", "key A", "tap 400 240", "wait 1");
@@ -259,7 +259,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_SoundSwitchTogglesMusicAndEffectsTogether()
+    public void SoundSwitchTogglesMusicAndEffectsTogether()
     {
         Game.Launch();
         Game.Do("SoundSwitch");
@@ -273,7 +273,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_TheCameraFollowsTheRunnerAboveTop()
+    public void TheCameraFollowsTheRunnerAboveTop()
     {
         Game.Launch();
         Game.Do("GameStart", "wait 0.5", "key A", "wait 0.3", "key A", "wait 0.3", "key A", "wait 0.2");
@@ -285,7 +285,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_TheBackgroundScrollsLoopsAndStopsAtTheEnd()
+    public void TheBackgroundScrollsLoopsAndStopsAtTheEnd()
     {
         Game.Launch();
         Game.Do("GameStart", "wait 1");
@@ -306,7 +306,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_TheShopPagesSwitchAndUnpaidPurchasesGrantNothing()
+    public void TheShopPagesSwitchAndUnpaidPurchasesGrantNothing()
     {
         Game.Launch(("safeCount", 0));
         Game.Do("GameStart", "wait 0.5", "ToSafe", "Next");
@@ -325,7 +325,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_TheFirstPayOfferAsksForCode002AndCloses()
+    public void TheFirstPayOfferAsksForCode002AndCloses()
     {
         Game.Launch();
         Game.Do("Ready", "FPQ");
@@ -336,7 +336,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_After300SecondsOfPlayInAllTheTrialLocksUntilActivated()
+    public void After300SecondsOfPlayInAllTheTrialLocksUntilActivated()
     {
         Game.Launch();
         Game.Do("wait 150", "GetBack", "wait 149.9");
@@ -353,7 +353,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job20_ShareAndTheSdkDemoButtonsReachThePhone()
+    public void ShareAndTheSdkDemoButtonsReachThePhone()
     {
         Game.Launch(("Best Score1", 77));
         Game.Do("Share", "click Share", "click Feedback", "click EPay");
@@ -365,7 +365,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job21_AnalyticsFollowTheLifeCycleAndBillingStartsOnce()
+    public void AnalyticsFollowTheLifeCycleAndBillingStartsOnce()
     {
         Game.Launch();
         Game.Do("background", "foreground", "Reload", "quit");
@@ -378,7 +378,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job22_SdkConfigRewritesThePlatformFilesAndTheShareImage()
+    public void SdkConfigRewritesThePlatformFilesAndTheShareImage()
     {
         Game.Launch();
         Game.Find<EasySDK>().umengAppKey = Game.Folder;
@@ -398,7 +398,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job23_TheBackKeyLeavesThroughTheSdkExit()
+    public void TheBackKeyLeavesThroughTheSdkExit()
     {
         Game.Launch();
         Game.Do("key Escape");
@@ -407,7 +407,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job24_PublicCallsWithoutACallerDoTheirWork()
+    public void PublicCallsWithoutACallerDoTheirWork()
     {
         Game.Launch();
         SSWPlatform.InitSSW("id", "secret");
@@ -429,7 +429,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job25_TheDemoButtonSpinsAboutYAndReloadRebuildsTheLevel()
+    public void TheDemoButtonSpinsAboutYAndReloadRebuildsTheLevel()
     {
         Game.Launch();
         Transform button = GameObject.Find("DemoButton").transform;
@@ -444,7 +444,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job26_SmallScreenParts()
+    public void SmallScreenParts()
     {
         Game.Launch(("newRecord", 4));
         Assert.Equal(4, NewBehaviourScript.newRecord);
