@@ -27,7 +27,7 @@ public class UmengController {
         get
         {
 
-            return UmengController.SingletonHolder.instance_mobclick;
+            return SingletonHolder.instance_mobclick;
         }
     }
 
@@ -35,7 +35,7 @@ public class UmengController {
     {
         get
         {
-            return UmengController.SingletonHolder.instance_context;
+            return SingletonHolder.instance_context;
         }
     }
 
